@@ -4,6 +4,7 @@ using System.Windows;
 using Microsoft.Win32;
 using System.Windows.Threading;
 using System.Windows.Controls;
+using System.Windows.Media;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -498,6 +499,12 @@ namespace Install_WebInstaller
       }
       else
         return sPathFilename;
+    }
+
+    // A colour name such as "LightBlue" or "#AARRGGBB"
+    public static SolidColorBrush getColor(string color)
+    {
+      return new SolidColorBrush((Color)ColorConverter.ConvertFromString(color));
     }
 
 
