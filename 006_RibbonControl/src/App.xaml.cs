@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls.Ribbon;
 using System.Windows.Input;
 using System.Windows.Controls;
+using Microsoft.Win32;
 
 
 namespace RibbonControl {
@@ -27,6 +28,7 @@ namespace RibbonControl {
 			// them Ctrl+N and Ctrl+O do nothing here.
 			CommandBindings.Add(new CommandBinding(MyCommands.NewDBFile,NewDBFileExecuted));
 			CommandBindings.Add(new CommandBinding(MyCommands.OpenDBFile,OpenDBFileExecuted));
+			CommandBindings.Add(new CommandBinding(MyCommands.Close,CloseExecuted,CheckCanExecuted));
 		}
 
 	void CheckCanExecuted(object sender, CanExecuteRoutedEventArgs e) {
@@ -42,6 +44,14 @@ namespace RibbonControl {
 			databasefile="abc.fdb";
 		}
 		void OpenDBFileExecuted(object sender, ExecutedRoutedEventArgs e) {
+			OpenFileDialog dialog = new OpenFileDialog();
+			dialog.Filter = "Datenbank (*.fdb)|*.fdb|Alle Dateien (*.*)|*.*";
+			if (dialog.ShowDialog() == true) {
+				databasefile=dialog.FileName;
+			}
+		}
+		void CloseExecuted(object sender, ExecutedRoutedEventArgs e) {
+			databasefile=null;
 		}
 		 
 	}
