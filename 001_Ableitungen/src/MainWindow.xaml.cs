@@ -333,9 +333,6 @@ namespace Ableitungen
             this.ta0.Text = "4";
             this.bnCalc_Click(null, null);
         }
-        /// <summary>
-        /// The title shows "+ 2·x", but ta1 is set to 0, so the computed function is x² - 4.
-        /// </summary>
         private void LkBeispielScript8_Click(object sender, RoutedEventArgs e)
         {
             this.Title = "x² + 2·x  - 4";
@@ -346,7 +343,7 @@ namespace Ableitungen
             this.ta4.Text = "0";
             this.ta3.Text = "0";
             this.ta2.Text = "1";
-            this.ta1.Text = "0";
+            this.ta1.Text = "2";
             this.ta0.Text = "-4";
             this.bnCalc_Click(null, null);
         }
@@ -687,12 +684,12 @@ namespace Ableitungen
             sb.AppendLine("Verhalten im Unendlichen");
             Boolean plus = false;
             Boolean konst = false;
-            // Only the highest nonzero coefficient decides the limits. Only the branch where a2 is
-            // highest reports +∞ on both sides. Every other nonconstant case prints -∞ to +∞
-            // regardless of sign or parity. konst is set only when all coefficients are zero.
+            // Only the highest nonzero coefficient decides the limits. An even degree (a4 or a2
+            // highest) reports +∞ on both sides. Every other nonconstant case prints -∞ to +∞
+            // regardless of sign. konst is set only when all coefficients are zero.
             if (a4 != 0)
             {
-                plus = false;
+                plus = true;
             }
             else if (a3 != 0)
             {

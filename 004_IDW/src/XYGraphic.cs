@@ -48,6 +48,9 @@ namespace IDW
             this.Cursor = Cursors.Cross;
             this.MouseMove += XYGraphic_MouseMove;
             this.MouseDoubleClick += XYGraphic_MouseDoubleClick;
+            this.MouseLeave += XYGraphic_MouseLeave;
+            this.MouseEnter += XYGraphic_MouseEnter;
+            this.MouseLeftButtonUp += XYGraphic_MouseLeftButtonUp;
             setGridColors();
 
         }
@@ -69,7 +72,7 @@ namespace IDW
             if (coords.Count == 0) return;
             // Pixel to world: with xmin 0, diffx 500 and a width of 250, pixel 100 gives x 200.
             double x = xmin + point.X * diffx / ActualWidth;
-            double y = ymin + point.Y * diffy / ActualHeight; 
+            double y = ymax - point.Y * diffy / ActualHeight; 
             parent.setCoords(x, y);
             double w = calcIDW(x, y);
             parent.setIDW(x, y, w);        
@@ -130,14 +133,14 @@ namespace IDW
                     if (xyw.W > maxw) maxw = xyw.W;
                 }
             }
-            // Bands are equal: minw 10, maxw 60 and 5 colors give thresholds 10, 20, 30, 40 and
-            // 50.
+            // Bands are equal: minw 10, maxw 60 and 5 colors give thresholds 20, 30, 40, 50 and
+            // 60.
             double gridz = (maxw - minw) / IDWregistry.Maxgridcolors;
             
             gridIntervalls.Clear();
             for (int i = 0; i < IDWregistry.Maxgridcolors; i++)
             {
-                gridIntervalls.Add(minw + gridz *i);
+                gridIntervalls.Add(minw + gridz * (i + 1));
             }
             
 
@@ -190,7 +193,7 @@ namespace IDW
             base.OnMouseMove(e);
             Point point = e.GetPosition(this);
             double x = xmin + point.X * diffx / ActualWidth;
-            double y = ymin + point.Y * diffy / ActualHeight;
+            double y = ymax - point.Y * diffy / ActualHeight;
 
             parent.setCoords(x, y);
         }
@@ -200,7 +203,7 @@ namespace IDW
             base.OnMouseLeftButtonUp(e);
             Point point = e.GetPosition(this);
             double x = xmin + point.X * diffx / ActualWidth;
-            double y = ymin + point.Y * diffy / ActualHeight;            
+            double y = ymax - point.Y * diffy / ActualHeight;            
             parent.setCoords(x, y);
         }
 

@@ -155,7 +155,7 @@ namespace Install_WebInstaller
           bnInstall_Click(sender, e);
         }
       }
-      if (Keyboard.IsKeyDown(Key.Cancel))
+      if (Keyboard.IsKeyDown(Key.Escape))
       {
         e.Handled = true;
         bnEsc_Click(sender, e);
@@ -260,8 +260,8 @@ namespace Install_WebInstaller
         else
         {
           Basis.Message("Das Update wurde erfolgreich installiert", "Hinweis");
-          Basis.WriteRegInt(MyRegistry.C_REG_ADR, "Version1", webbytes[0]);
-          Basis.WriteRegInt(MyRegistry.C_REG_ADR, "Version2", webbytes[1]);
+          Basis.WriteRegInt(MyRegistry.C_REG_ADR, "Hauptversion", webbytes[0]);
+          Basis.WriteRegInt(MyRegistry.C_REG_ADR, "Nebenversion", webbytes[1]);
           Basis.WriteRegBool(MyRegistry.C_REG_ADR, "setVersion2023", true);
           Basis.WriteRegInt(MyRegistry.C_REG_ADR, "Day", DateTime.Now.Day);
           Basis.WriteRegInt(MyRegistry.C_REG_ADR, "Month", DateTime.Now.Month);

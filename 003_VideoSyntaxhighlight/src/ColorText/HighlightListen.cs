@@ -72,7 +72,7 @@ namespace Video_Syntaxhighlight.ColorText
 
         /// <summary>
         /// The extension includes its leading dot, as FileInfo.Extension gives it, and is matched
-        /// case-insensitively. Only the literal ".python" selects the Python list.
+        /// case-insensitively.
         /// </summary>
         public static string[] GetHighlightListe(string extension)
         {
@@ -87,7 +87,7 @@ namespace Video_Syntaxhighlight.ColorText
 
                 case ".cs": return highlightCS;
               
-                case ".python": return highlightPython;
+                case ".py": return highlightPython;
                     
                 case ".java": return highlightJava;                   
                     
