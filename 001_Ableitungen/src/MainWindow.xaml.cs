@@ -684,9 +684,12 @@ namespace Ableitungen
             sb.AppendLine("Verhalten im Unendlichen");
             Boolean plus = false;
             Boolean konst = false;
-            // Only the highest nonzero coefficient decides the limits. An even degree (a4 or a2
-            // highest) reports +∞ on both sides. Every other nonconstant case prints -∞ to +∞
-            // regardless of sign. konst is set only when all coefficients are zero.
+            // The highest nonzero coefficient decides the limits. An even degree (a4 or a2
+            // highest) goes to the same infinity on both sides, an odd degree from one to the
+            // other; a negative coefficient turns the infinities over. A constant keeps a0.
+            Boolean negativ = (a4 != 0 ? a4 : a3 != 0 ? a3 : a2 != 0 ? a2 : a1) < 0;
+            String minf = negativ ? "+∞" : "-∞";
+            String pinf = negativ ? "-∞" : "+∞";
             if (a4 != 0)
             {
                 plus = true;
@@ -705,7 +708,7 @@ namespace Ableitungen
             }
             else if (a0 != 0)
             {
-                plus = false;
+                konst = true;
             }
             else
             {
@@ -718,13 +721,13 @@ namespace Ableitungen
             }
             else if (plus)
             {
-                sb.AppendLine("  lim x->-∞:  +∞");
-                sb.AppendLine("  lim x->+∞:  +∞");
+                sb.AppendLine("  lim x->-∞:  " + pinf);
+                sb.AppendLine("  lim x->+∞:  " + pinf);
             }
             else
             {
-                sb.AppendLine("  lim x->-∞:  -∞");
-                sb.AppendLine("  lim x->+∞:  +∞");
+                sb.AppendLine("  lim x->-∞:  " + minf);
+                sb.AppendLine("  lim x->+∞:  " + pinf);
             }
             sb.AppendLine();
             /* ***************************************************************/

@@ -20,8 +20,8 @@ namespace TabControl_CloseButton
         public void insertFile()
         {
 
-            // The tab gets this window as its close target, so any close button removes the
-            // selected tab rather than the tab whose button was pressed.
+            // The tab gets this window as its close target; its close button selects the tab
+            // first, so the tab whose button was pressed is removed.
             MyTabItem tabItem = new MyTabItem(this);
 
             // Numbering counts existing items, including the static first tab, so the first added

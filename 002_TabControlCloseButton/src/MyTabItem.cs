@@ -88,6 +88,7 @@ namespace TabControl_CloseButton
 
         private void button_close_Click(object sender, RoutedEventArgs e)
         {
+            IsSelected = true;
             parent.DeleteTabExecuted();
         }
     }
