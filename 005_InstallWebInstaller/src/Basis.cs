@@ -151,7 +151,7 @@ namespace Install_WebInstaller
       try
       {
         //check if "MyKeyName" exists
-        RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           //error
@@ -182,7 +182,7 @@ namespace Install_WebInstaller
       try
       {
         //check if "MyKeyName" exists
-        RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           //error
@@ -215,7 +215,7 @@ namespace Install_WebInstaller
       try
       {
         //check if "MyKeyName" exists
-        RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           //error
@@ -249,7 +249,7 @@ namespace Install_WebInstaller
       try
       {
         //check if "MyKeyName" exists
-        RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           //error
@@ -283,7 +283,7 @@ namespace Install_WebInstaller
       try
       {
         //check if "MyKeyName" exists
-        RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           //error
@@ -316,7 +316,7 @@ namespace Install_WebInstaller
       try
       {
         //check if "MyKeyName" exists
-        RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.OpenSubKey(root);
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           //error
@@ -345,7 +345,7 @@ namespace Install_WebInstaller
       try
       {
         //create new key
-        RegistryKey myKey = Registry.CurrentUser.CreateSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.CreateSubKey(root);
         if (myKey == null)
         {
           return false;
@@ -366,12 +366,12 @@ namespace Install_WebInstaller
       try
       {
         //create new key
-        RegistryKey myKey = Registry.CurrentUser.CreateSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.CreateSubKey(root);
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           return false;
         }
-        myKey.SetValue(KeyName, Value, RegistryValueKind.DWord);
+        myKey.SetValue(KeyName, Value, RegistryValueKind.QWord);
         return true;
       }
       catch (Exception e)
@@ -387,7 +387,7 @@ namespace Install_WebInstaller
       try
       {
         //create new key
-        RegistryKey myKey = Registry.CurrentUser.CreateSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.CreateSubKey(root);
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           return false;
@@ -408,7 +408,7 @@ namespace Install_WebInstaller
       try
       {
         //create new key
-        RegistryKey myKey = Registry.CurrentUser.CreateSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.CreateSubKey(root);
 
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
@@ -430,7 +430,7 @@ namespace Install_WebInstaller
       try
       {
         //create new key
-        RegistryKey myKey = Registry.CurrentUser.CreateSubKey(root);
+        using RegistryKey myKey = Registry.CurrentUser.CreateSubKey(root);
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           return false;

@@ -207,6 +207,8 @@ namespace Install_WebInstaller
 
         labelProgressbar.Content = "Verbinden mit dem Web";
 
+        bnInstall.IsEnabled = false;
+        canClose = false;
         worker = new BackgroundWorker();
         worker.WorkerReportsProgress = true;
         worker.DoWork += updateAction;
@@ -252,6 +254,8 @@ namespace Install_WebInstaller
 
         if (abbruch)
         {
+          bnInstall.IsEnabled = true;
+          canClose = true;
           if (sbErrorStrings.Length > 0)
           {
             Basis.ErrorMsg(sbErrorStrings.ToString(), "Fehler");
@@ -343,8 +347,8 @@ namespace Install_WebInstaller
           Thread.Sleep(1000);
 
 
-          FileStream fsMyox = new FileStream(Basis.getProgPath() + MyRegistry.updateFile7z, System.IO.FileMode.Create);
-          BinaryWriter writer = new BinaryWriter(fsMyox);
+          using FileStream fsMyox = new FileStream(Basis.getProgPath() + MyRegistry.updateFile7z, System.IO.FileMode.Create);
+          using BinaryWriter writer = new BinaryWriter(fsMyox);
           writer.Write(bytes);
           writer.Close();
           fsMyox.Close();
@@ -378,7 +382,13 @@ namespace Install_WebInstaller
         proc2.StartInfo.FileName = Basis.getProgPath() + "7z\\7z.exe";
         proc2.StartInfo.Arguments = "x \"" + Basis.getProgPath() + MyRegistry.updateFile7z + "\" -y -o\"" + Basis.getProgPath().TrimEnd('\\') + "\"";
         proc2.Start(); proc2.WaitForExit();
+        int exitCode = proc2.ExitCode;
         proc2.Close();
+        if (exitCode != 0)
+        {
+          sbErrorStrings.AppendLine("Fehler beim Entzippen des Updates aus dem Internet" + "\r\n" + "7z: " + exitCode);
+          return false;
+        }
       }
       catch (Exception e)
       {
