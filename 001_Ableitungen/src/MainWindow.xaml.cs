@@ -250,7 +250,7 @@ namespace Ableitungen
         }
         private void LkBeispielScript2_Click(object sender, RoutedEventArgs e)
         {
-            this.Title = "-0.25·x^4  + 3·x³ + x -2";
+            this.Title = "-0.25·x^4  + 3·x² + x -2";
             this.txmin.Text = "-5";
             this.txmax.Text = "+5";
             this.tymin.Text = "-20";
@@ -264,7 +264,7 @@ namespace Ableitungen
         }
         private void LkBeispielScript3_Click(object sender, RoutedEventArgs e)
         {
-            this.Title = "0.5·x^4  - x³ - 0.5·x²";
+            this.Title = "0.5·x^4  - x³ + 0.5·x²";
             this.txmin.Text = "-2.0";
             this.txmax.Text = "+3.0";
             this.tymin.Text = "-1.0";
@@ -656,11 +656,8 @@ namespace Ableitungen
             sb.AppendLine();
             sb.AppendLine();
             sb.AppendLine("Symmetrie");
-            // Compares f(1) with f(-1) only. Odd terms can cancel at x = 1 without the graph being
-            // symmetric, for example x³ - x.
-            Decimal p1 = fx(a4, a3, a2, a1, a0, 1);
-            Decimal p2 = fx(a4, a3, a2, a1, a0, -1);
-            if (p1 == p2)
+            // Symmetric to the y axis when f(-x) = f(x) for every x, that is with no odd terms.
+            if (a3 == 0 && a1 == 0)
             {
                 sb.AppendLine("  Symmetrie der Y-Achse");
             }
@@ -668,10 +665,8 @@ namespace Ableitungen
             {
                 sb.AppendLine("  Keine Symmetrie der Y-Achse");
             }
-            // Point symmetry is likewise tested only at x = ±1, as f(-1) == -f(1).
-            p1 = fx(a4, a3, a2, a1, a0, -1);
-            p2 = -fx(a4, a3, a2, a1, a0, 1);
-            if (p1 == p2)
+            // Point symmetric to the origin when f(-x) = -f(x) for every x, that is with no even terms.
+            if (a4 == 0 && a2 == 0 && a0 == 0)
             {
                 sb.AppendLine("  Punktsymmetrie des Nullpunkts");
             }
@@ -1214,7 +1209,7 @@ namespace Ableitungen
             // functions the interval may therefore shrink far below this value before the loop
             // ends.
             Decimal colch = 0.000001M;
-            Decimal x3 = 0;
+            Decimal x3 = (x1 + x2) * 0.5M;
             Decimal y3 = 0;
             Decimal y1 = fx(a4, a3, a2, a1, a0, x1);
             Decimal y2 = fx(a4, a3, a2, a1, a0, x2);
@@ -1223,7 +1218,7 @@ namespace Ableitungen
                 // Bisection on [x1, x2] where f(x1) < 0 and f(x2) > 0. It stops once the two end
                 // values differ by at most 0.000001. The "i > 1000" term can only keep the loop
                 // going, so it never caps the number of steps. The result is the last midpoint,
-                // which stays 0 if the loop body never runs.
+                // which is the middle of [x1, x2] if the loop body never runs.
                 for (int i = 0; Math.Abs(y1 - y2) > colch || i > 1000; i++)
                 {
                     x3 = (x1 + x2) * 0.5M;

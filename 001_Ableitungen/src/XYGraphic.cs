@@ -549,12 +549,12 @@ namespace Ableitungen
         {
             var content = new StringBuilder();
 
-            content.AppendLine("Xa: " + 0);
-            content.AppendLine("Xsw: " + 1);
-            content.AppendLine("Xe: " + 10);
-            content.AppendLine("Ya: " + 0);
-            content.AppendLine("Ysw: " + 1);
-            content.AppendLine("Ye: " + 10);
+            content.AppendLine("Xa: " + xAchse.xa);
+            content.AppendLine("Xsw: " + xAchse.xsw);
+            content.AppendLine("Xe: " + xAchse.xe);
+            content.AppendLine("Ya: " + yAchse.xa);
+            content.AppendLine("Ysw: " + yAchse.xsw);
+            content.AppendLine("Ye: " + yAchse.xe);
             content.AppendLine("");
             content.AppendLine("1. Kurve");
             //---------------------------------------------
@@ -1244,7 +1244,7 @@ namespace Ableitungen
                 }
                 else
                 {
-                    pix = faktorGowYMinus * (double)(yAchse.xa - y) + gitter.pixY0;
+                    pix = faktorGowYMinus * (double)(yAchse.xa - y);
                     if (pix < 0)
                     {
                         pix = 0;
