@@ -43,10 +43,12 @@ namespace Program.Tests
             Assert.Equal(new[] { (word, expected) }, runs(split(ext, word), 0));
         }
 
-        [Fact]
-        public void HashStartsAComment()
+        [Theory]
+        [InlineData("x # note", "# note")]
+        [InlineData("a // b # c", "// b # c")]
+        public void FirstMarkerStartsTheComment(string line, string comment)
         {
-            Assert.Equal(("# note", ColorTyp.comments), runs(split(".py", "x # note"), 0).Last());
+            Assert.Equal((comment, ColorTyp.comments), runs(split(".py", line), 0).Last());
         }
 
         [Fact]

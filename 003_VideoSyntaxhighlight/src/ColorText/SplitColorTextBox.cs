@@ -187,8 +187,8 @@ namespace Video_Syntaxhighlight.ColorText
                             lastcomment = null;
                             // Checked in this order, so when both "#" and "//" appear, whichever
                             // marker comes first is where the comment begins. Example: "a // b #
-                            // c" first splits at "#", then at "//", leaving "// b " as the
-                            // comment, and the " c" after "#" is dropped.
+                            // c" first splits at "#", then at "//", leaving "// b # c" as the
+                            // comment: l1 is a start of la.line, so pos holds in both.
                             pos = l1.IndexOf("#");
                             if (pos >= 0)
                             {
@@ -201,7 +201,7 @@ namespace Video_Syntaxhighlight.ColorText
                             pos = l1.IndexOf("//");
                             if (pos >= 0)
                             {
-                                string comment = l1.Substring(pos);
+                                string comment = la.line.Substring(pos);
                                 l1 = l1.Substring(0, pos);
                                 lastcomment = new ColorString();
                                 lastcomment.colortyp = ColorTyp.comments;

@@ -279,15 +279,15 @@ namespace Video_Syntaxhighlight.MyUserControl
         }
 
         /// <summary>
-        /// Writes the editor text exactly as shown, so any ⟶ signs are saved as they are, not as
-        /// tabs. On any failure the user sees a message and the exception goes no further.
+        /// Writes the editor text with each ⟶ sign saved as a tab again. On any failure the user
+        /// sees a message and the exception goes no further.
         /// </summary>
         private void saveData()
         {
             try
             {
                 string text = this.EditorText;                
-                System.IO.File.WriteAllText(filename, text);
+                System.IO.File.WriteAllText(filename, text.Replace(C_TAB, "\t"));
             }
             catch (Exception)
             {
@@ -318,7 +318,7 @@ namespace Video_Syntaxhighlight.MyUserControl
 
         private void MnCopy_Click(object sender, RoutedEventArgs e)
         {
-            editor.Copy();
+            this.Copy();
             // The short pause gives the clipboard time to take the copied data before it is read
             // or used again.
             Thread.Sleep(50);
@@ -447,7 +447,6 @@ namespace Video_Syntaxhighlight.MyUserControl
                 e.Handled = true;
                 string oldText = Clipboard.GetText();
                 Clipboard.SetDataObject(C_TAB);
-                editor.Copy();
                 editor.Paste();
                 Clipboard.SetDataObject(oldText);
             }
