@@ -69,7 +69,7 @@ namespace IDW
         private void XYGraphic_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             Point point = e.GetPosition(this);
-            if (coords.Count == 0) return;
+            if (coords == null || coords.Count == 0) return;
             // Pixel to world: with xmin 0, diffx 500 and a width of 250, pixel 100 gives x 200.
             double x = xmin + point.X * diffx / ActualWidth;
             double y = ymax - point.Y * diffy / ActualHeight; 
@@ -169,12 +169,15 @@ namespace IDW
                 {
                     dist *= diff;
                 }
-                // A sample at distance zero is left out rather than returned. With no sample left,
-                // sumd stays 0 and the result is NaN.
+                // A sample at distance zero gives its own value.
                 if (diff > 0)
                 {
                     sumq += xyw.W / dist;
                     sumd += 1 / dist;
+                }
+                else
+                {
+                    return xyw.W;
                 }
                 
             }
@@ -237,9 +240,9 @@ namespace IDW
                 }
             }
             // Bounds widen to hundreds: x 130..470 becomes 100..600 and y 130..470 becomes 0..600.
-            // The cast truncates toward zero. Even one point or an empty list leaves diffx at
+            // xmin rounds down, also below zero. Even one point or an empty list leaves diffx at
             // least 200 and diffy at least 300, so the divisions by them never hit zero.
-            xmin = (int)(xmin/ 100) * 100;
+            xmin = Math.Floor(xmin/ 100) * 100;
             ymin = ((int)(ymin/ 100) -1) * 100;
             xmax = ((int)(xmax/ 100) + 2) * 100;
             ymax = ((int)(ymax/ 100) + 2) * 100;
