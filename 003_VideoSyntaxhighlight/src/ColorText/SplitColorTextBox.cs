@@ -26,7 +26,7 @@ namespace Video_Syntaxhighlight.ColorText
         }
 
  
-        private string[] highlightItems1;
+        private string[] highlightItems;
         private Hashtable hashtableHighlightItems = new Hashtable();
 
         private string editText;
@@ -41,9 +41,9 @@ namespace Video_Syntaxhighlight.ColorText
         /// </summary>
         public SplitColorTextBox(string ext)
         {
-            highlightItems1 = HighlightListen.GetHighlightListe(ext);
+            highlightItems = HighlightListen.GetHighlightListe(ext);
 
-            foreach (string item in highlightItems1)
+            foreach (string item in highlightItems)
             {
                 hashtableHighlightItems[item] = item;
             }
@@ -61,11 +61,11 @@ namespace Video_Syntaxhighlight.ColorText
         /// Falls mehr als 1 Zeichen übergeben wird, meldet die Funktion nur beim 1. Zeichen.
         /// Die restlichen Zeichen müssen nochmals geprüft werden.
         ///</summary>
-        private ColorTyp checkColorTyp1(bool html, char ch)
+        private ColorTyp checkColorTyp(bool html, char ch)
         {
             try
             {
-                int ch1 = (int)ch;
+                int ch1 = ch;
 
                 if ((ch1 >= 'A' && ch1 <= 'Z') || (ch1 >= 'a' && ch1 <= 'z') || (ch1 >= '0' && ch1 <= '9') || ch1 == 'Ü' || ch1 == 'Ä' || ch1 == 'Ö' || ch1 == 'ü' || ch1 == 'ä' || ch1 == 'ö' || ch1 == 'ß')
                 {
@@ -103,7 +103,7 @@ namespace Video_Syntaxhighlight.ColorText
         {
             try
             {
-                int ch1 = (int)ch;
+                int ch1 = ch;
 
                 if ((ch1 >= 'A' && ch1 <= 'Z') ||
                     (ch1 >= 'a' && ch1 <= 'z') ||
@@ -168,14 +168,14 @@ namespace Video_Syntaxhighlight.ColorText
                     int pos = 0;
                     ColorString lastcomment = null;
 
-                    List<LineAbschnitt2> lAbschnitte = new List<LineAbschnitt2>();
-                    lAbschnitte.Add(new LineAbschnitt2(line));
+                    List<LineAbschnitt> lAbschnitte = new List<LineAbschnitt>();
+                    lAbschnitte.Add(new LineAbschnitt(line));
 
                     // Starts with a single section holding the whole line; the queue would also
                     // take finished sections, which are copied as they are.
                     while (lAbschnitte.Count > 0)
                     {
-                        LineAbschnitt2 la = lAbschnitte[0];
+                        LineAbschnitt la = lAbschnitte[0];
                         lAbschnitte.RemoveAt(0);
                         if (la.isFertig)
                         {
@@ -271,7 +271,7 @@ namespace Video_Syntaxhighlight.ColorText
         /// One section of a line: either raw text still to be split, or a ColorString already
         /// finished, marked by isFertig.
         /// </summary>
-        private class LineAbschnitt2
+        private class LineAbschnitt
         {
             public bool isFertig = false;
             public bool setComment = false;
@@ -279,12 +279,12 @@ namespace Video_Syntaxhighlight.ColorText
             public string line = "";
             public ColorString colorstring;
 
-            public LineAbschnitt2(string line)
+            public LineAbschnitt(string line)
             {
                 this.line = line;
             }
 
-            public LineAbschnitt2(ColorString colorstring)
+            public LineAbschnitt(ColorString colorstring)
             {
                 this.colorstring = colorstring;
             }

@@ -104,7 +104,7 @@ namespace Video_Syntaxhighlight.MyUserControl
         /// </summary>
         public void setColors(bool mitFormat = true)
         {
-            this.brushNormalText = Basis.getColor(MyRegistry.NormalTextColor); ;
+            this.brushNormalText = Basis.getColor(MyRegistry.NormalTextColor);
             this.brushHighlight = Basis.getColor(MyRegistry.HighlightColor);
             this.brushSpecialChars = Basis.getColor(MyRegistry.SpecialCharsColor);
             this.brushComment = Basis.getColor(MyRegistry.CommentColor);
@@ -273,9 +273,9 @@ namespace Video_Syntaxhighlight.MyUserControl
 
         public void setFontsize(int size)
         {
-            this.editor.FontSize = (double)size;
-            this.lDatei.FontSize = (double)size;
-            this.editorRownr.FontSize = (double)size;
+            this.editor.FontSize = size;
+            this.lDatei.FontSize = size;
+            this.editorRownr.FontSize = size;
         }
 
         /// <summary>
@@ -426,12 +426,10 @@ namespace Video_Syntaxhighlight.MyUserControl
 
 
         /// <summary>
-        /// Hooked to PreviewKeyDown despite its name, so it runs before the RichTextBox handles the
-        /// key itself.
+        /// Runs before the RichTextBox handles the key itself.
         /// </summary>
-        private void editor_PreviewKeyUp(object sender, KeyEventArgs e)
+        private void editor_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            bool altKeyDown = e.KeyboardDevice.Modifiers.HasFlag(ModifierKeys.Alt);
             bool controlKeyDown = e.KeyboardDevice.Modifiers.HasFlag(ModifierKeys.Control);
             bool shiftKeyDown = e.KeyboardDevice.Modifiers.HasFlag(ModifierKeys.Shift);
             if (controlKeyDown && shiftKeyDown && e.Key == Key.N)
