@@ -125,8 +125,7 @@ namespace Ableitungen
                     default:
                         break;
                 }
-                // fontsize is already an int. setfontsize stores it again and applies it.
-                setfontsize(Convert.ToInt32(this.fontsize));
+                setfontsize(this.fontsize);
             }
         }
         /* ************************************** MENUE               *************************************/
@@ -134,7 +133,7 @@ namespace Ableitungen
         {
             MenuItem mi = (MenuItem)sender;
             clearFontMenues(sender);
-            setfontsize((Convert.ToInt32(mi.Tag)));
+            setfontsize(Convert.ToInt32(mi.Tag));
         }
         //
         //MENÜ MATHE
@@ -509,11 +508,9 @@ namespace Ableitungen
             // range.
             for (Decimal inx = -10; inx <= 10; inx += 0.5M)
             {
-                Decimal l;
-                l = this.fx(this.a4, this.a3, this.a2, this.a1, this.a0, inx);
                 sb.Append(inx.ToString());
                 sb.Append("\t");
-                sb.AppendLine(l.ToString("0.000"));
+                sb.AppendLine(this.fx(this.a4, this.a3, this.a2, this.a1, this.a0, inx).ToString("0.000"));
             }
             valuetableEditor.Text = sb.ToString();
         }
@@ -831,8 +828,8 @@ namespace Ableitungen
                     sb.AppendLine("  ist ein Wendepunkt");
                 }
             }
-            Decimal inx = 4;
-            Decimal inx2 = 2;
+            Decimal sehnenAbstand = 4;
+            Decimal halberSehnenAbstand = 2;
 
             sb.AppendLine();
             sb.AppendLine("Liste der Konkav- Konvexbereiche");
@@ -868,11 +865,11 @@ namespace Ableitungen
                 // to the point 4 to the left, and f at 2 to the left is compared with it. Note the
                 // labels: "above the chord" is printed as konkav on this side, while on the right
                 // side "below the chord" is printed as konvex.
-                Decimal x11 = lB[0] - inx;
+                Decimal x11 = lB[0] - sehnenAbstand;
                 Decimal y11 = fx(a4, a3, a2, a1, a0, x11);
                 Decimal m = (y11 - y1) / (x11 - x1);
                 Decimal yn = y1 - m * x1;
-                Decimal x2 = lB[0] - inx2;
+                Decimal x2 = lB[0] - halberSehnenAbstand;
                 Decimal y2 = fx(a4, a3, a2, a1, a0, x2);
                 Decimal yc = m * x2 + yn;
                 if (y2 > yc)
@@ -891,11 +888,11 @@ namespace Ableitungen
                 sb.AppendLine(" ->  +∞");
                 x1 = lB[0];
                 y1 = fx(a4, a3, a2, a1, a0, x1);
-                x11 = lB[0] + inx;
+                x11 = lB[0] + sehnenAbstand;
                 y11 = fx(a4, a3, a2, a1, a0, x11);
                 m = (y11 - y1) / (x11 - x1);
                 yn = y1 - m * x1;
-                x2 = lB[0] + inx2;
+                x2 = lB[0] + halberSehnenAbstand;
                 y2 = fx(a4, a3, a2, a1, a0, x2);
                 yc = m * x2 + yn;
                 if (y2 < yc)
@@ -1087,14 +1084,14 @@ namespace Ableitungen
             }
             Decimal inx = startx;
             Decimal grenz = endx;
-            Decimal colchec = 0.01M;
+            Decimal schrittweite = 0.01M;
             // Scans [startx, endx] in steps of 0.01. An exact zero at a grid point is kept
             // directly. A sign change between neighbours is refined by bisection. A double root
             // touches the axis without changing sign, so it is found only if it lands exactly on a
             // grid point.
             while (inx <= grenz)
             {
-                Decimal inl = inx + colchec;
+                Decimal inl = inx + schrittweite;
                 Decimal y1 = fx(a4, a3, a2, a1, a0, inx);
                 Decimal y2 = fx(a4, a3, a2, a1, a0, inl);
                 if (y1 == 0)
@@ -1109,7 +1106,7 @@ namespace Ableitungen
                     if (checkNullstelle(listeN, x))
                         listeN.Add(new Nullstelle(x, y, inx, y1, inl, y2));
                 }
-                inx += colchec;
+                inx += schrittweite;
             }
             // Sorts by x, then by y, through Nullstelle.CompareTo, so roots are listed left to
             // right.
@@ -1208,7 +1205,7 @@ namespace Ableitungen
             // Tolerance on |f(x1) - f(x2)|, not on the width of the x interval. For steep
             // functions the interval may therefore shrink far below this value before the loop
             // ends.
-            Decimal colch = 0.000001M;
+            Decimal toleranz = 0.000001M;
             Decimal x3 = (x1 + x2) * 0.5M;
             Decimal y3 = 0;
             Decimal y1 = fx(a4, a3, a2, a1, a0, x1);
@@ -1219,7 +1216,7 @@ namespace Ableitungen
                 // values differ by at most 0.000001. The "i > 1000" term can only keep the loop
                 // going, so it never caps the number of steps. The result is the last midpoint,
                 // which is the middle of [x1, x2] if the loop body never runs.
-                for (int i = 0; Math.Abs(y1 - y2) > colch || i > 1000; i++)
+                for (int i = 0; Math.Abs(y1 - y2) > toleranz || i > 1000; i++)
                 {
                     x3 = (x1 + x2) * 0.5M;
                     y3 = fx(a4, a3, a2, a1, a0, x3);
@@ -1239,7 +1236,7 @@ namespace Ableitungen
             {
                 // Mirror case where f(x1) > 0 and f(x2) < 0. Here a negative midpoint replaces the
                 // right end, so the sign change stays inside the interval.
-                for (int i = 0; Math.Abs(y1 - y2) > colch || i > 1000; i++)
+                for (int i = 0; Math.Abs(y1 - y2) > toleranz || i > 1000; i++)
                 {
                     x3 = (x1 + x2) * 0.5M;
                     y3 = fx(a4, a3, a2, a1, a0, x3);

@@ -69,14 +69,13 @@ namespace Ableitungen
             // menu or by setGraphic, are seen at the next render.
             graphic = new Graphic(gitter, xAchse, yAchse);
 
-            var xclr = Colors.Black;
             // The sample text sets the font height used for every margin, and its width sets the
             // left and right margins for the y labels.
             formattedText = new FormattedText(
                                 "888.88",
                                  System.Globalization.CultureInfo.GetCultureInfo("DE-de"),
                                  FlowDirection.LeftToRight, new Typeface("Verdana"),
-                                 11, new SolidColorBrush(xclr));
+                                 11, new SolidColorBrush(Colors.Black));
             fontHeight = formattedText.Height;
             graphic.setFormattedText(formattedText);
 
@@ -204,7 +203,6 @@ namespace Ableitungen
                                                               MouseButtonEventArgs e)
         {
             base.OnMouseLeftButtonDown(e);
-            Point mpunkt = e.GetPosition(this);
 
         }//canvas1_MouseLeftButtonDown
 
@@ -419,9 +417,6 @@ namespace Ableitungen
         protected override void OnRender(DrawingContext dc)
         {
             base.OnRender(dc);
-
-            double width = ActualWidth;
-            double height = ActualHeight;
 
             Rect r = new Rect(0, 0, ActualWidth, ActualHeight);
             dc.DrawRectangle(Brushes.White, penBlack, r);
@@ -703,7 +698,6 @@ namespace Ableitungen
             //*****************************************************************************
             internal void drawXLinesPlus(DrawingContext dc)
             {
-                int cnts = 0;
                 int y1 = 5;
 
 
@@ -720,13 +714,11 @@ namespace Ableitungen
                 decimal maxw = xAchse.xe + xAchse.xsw*0.01m;
 
                 double y0 = gitter.MaxY - (gitter.pixY0 - y1);
-                double y1_ = gitter.MaxY - (gitter.pixTop);
+                double yTop = gitter.MaxY - (gitter.pixTop);
                 double y2 = gitter.MaxY - (gitter.pixY0 - y1 - fontheight);
 
                 while (px0 <= maxw)
                 {
-                    cnts++;
-
                     px = GOWandleX(px0);
                     px1 = gitter.pixX0 + px;
 
@@ -762,7 +754,7 @@ namespace Ableitungen
                         p1.X = px1;
                         p1.Y = y0;
                         p2.X = px1;
-                        p2.Y = y1_;
+                        p2.Y = yTop;
                         dc.DrawLine(penBlack, p1, p2);
                         drawTextZentr(dc, 11, px1, y2, 
                                       getNumberWithFormat(px0, xAchse.nachkommastellen));
@@ -776,7 +768,6 @@ namespace Ableitungen
             //*****************************************************************************
             internal void drawXLinesMinus(DrawingContext dc)
             {
-                int cnts = 0;
                 int y1 = 5;
 
                 double px;
@@ -790,12 +781,11 @@ namespace Ableitungen
                 decimal maxw = xAchse.xe + xAchse.xsw * 0.01m;
 
                 double y0 = gitter.MaxY - (gitter.pixY0 - y1);
-                double y1_ = gitter.MaxY - (gitter.pixTop);
+                double yTop = gitter.MaxY - (gitter.pixTop);
                 double y2 = gitter.MaxY - (gitter.pixY0 - y1 - fontheight);
 
                 while (px0 >= maxw)
                 {
-                    cnts++;
                     px = GOWandleX(px0);
                     px1 = gitter.pixX0 + px;
                     // The step is negative, so the last tick is the one after which the next value
@@ -827,7 +817,7 @@ namespace Ableitungen
                         p1.X = px1;
                         p1.Y = y0;
                         p2.X = px1;
-                        p2.Y = y1_;
+                        p2.Y = yTop;
                         dc.DrawLine(penBlack, p1, p2);
                         drawTextZentr(dc, 11, px1, y2, 
                                       getNumberWithFormat(px0, xAchse.nachkommastellen));
@@ -871,12 +861,11 @@ namespace Ableitungen
                     return;
                 }
 
-                var clr = Colors.Black;
                 var text = new FormattedText(value,
                     System.Globalization.CultureInfo.GetCultureInfo("DE-de"),
                                              FlowDirection.LeftToRight,
                                              new Typeface("Verdana"),
-                                             fontsize, new SolidColorBrush(clr));
+                                             fontsize, new SolidColorBrush(Colors.Black));
 
                 double textWidth = text.Width;
                 // x is the horizontal centre of the text. The text is placed one font height above
@@ -894,12 +883,11 @@ namespace Ableitungen
                     return;
                 }
 
-                var clr = Colors.Black;
                 var text = new FormattedText(value,
                     System.Globalization.CultureInfo.GetCultureInfo("DE-de"),
                                              FlowDirection.LeftToRight,
                                              new Typeface("Verdana"),
-                                             11, new SolidColorBrush(clr));
+                                             11, new SolidColorBrush(Colors.Black));
 
                 double textWidth = text.Width;
 
@@ -929,12 +917,11 @@ namespace Ableitungen
                     return;
                 }
 
-                var clr = Colors.Black;
                 var text = new FormattedText(value,
                     System.Globalization.CultureInfo.GetCultureInfo("DE-de"),
                                              FlowDirection.LeftToRight,
                                              new Typeface("Verdana"),
-                                             11, new SolidColorBrush(clr));
+                                             11, new SolidColorBrush(Colors.Black));
 
                 double textWidth = text.Width;
                 // x is the right end of the text, so labels line up against the tick marks.
@@ -945,7 +932,6 @@ namespace Ableitungen
             //*****************************************************************************
             internal void drawYLines(DrawingContext dc)
             {
-                int cnts = 0;
 
                 double px1 = 5;
 
@@ -968,7 +954,6 @@ namespace Ableitungen
 
                 while (py0 <= maxw)
                 {
-                    cnts++;
                     py = GOWandleY(py0);
                     // The value is flipped from plot coordinates to screen coordinates. Larger y
                     // values end up higher on the screen.
@@ -1025,9 +1010,8 @@ namespace Ableitungen
                 decimal x0 = xAchse.xa;
                 decimal x1 = xAchse.xe;
 
-                var dw = 0.0m;
-                decimal y0 = dw;
-                decimal y1 = dw;
+                decimal y0 = 0;
+                decimal y1 = 0;
 
                 double px0 = gitter.pixX0 + GOWandleX(x0);
                 double py0 = gitter.pixY0 + GOWandleY(y0);
@@ -1049,8 +1033,8 @@ namespace Ableitungen
             {
                 // The y axis is drawn along x = 0. If 0 lies before the x range, it lands on the
                 // left edge of the grid.
-                decimal x0 = default(decimal);
-                decimal x1 = default(decimal);
+                decimal x0 = 0;
+                decimal x1 = 0;
 
                 decimal y0 = yAchse.xa;
                 decimal y1 = yAchse.xe;
@@ -1073,9 +1057,8 @@ namespace Ableitungen
             //*****************************************************************************
             private decimal fx(decimal[] coeff, decimal x)
             {
-                decimal result = (((coeff[4] * x + coeff[3]) * x + coeff[2]) *
-                                   x + coeff[1]) * x + coeff[0];
-                return result;
+                return (((coeff[4] * x + coeff[3]) * x + coeff[2]) *
+                        x + coeff[1]) * x + coeff[0];
             }//fx
             //*****************************************************************************
             internal void drawCoordsFunction(DrawingContext dc, decimal[] function, 
@@ -1332,7 +1315,6 @@ namespace Ableitungen
                 int cnt = -1;
                 decimal digit;
 
-                //2
                 string sp = "0.";
                 for (int i = 0; i < 5; i++)
                 {
@@ -1357,7 +1339,6 @@ namespace Ableitungen
                     }
                 }
 
-                //3
                 sp = "0.";
                 for (int i = 0; i < 5; i++)
                 {
@@ -1379,7 +1360,6 @@ namespace Ableitungen
                         sp = sp + "0";
                     }
                 }
-                //4
                 sp = "0.";
                 for (int i = 0; i < 5; i++)
                 {
