@@ -27,8 +27,8 @@ namespace IDW
 
         void setFontsize()
         {
-            this.FontSize = (double)IDWregistry.NormalFont;
-            labelTitle.FontSize = (double)IDWregistry.HeaderFont;
+            this.FontSize = IDWregistry.NormalFont;
+            labelTitle.FontSize = IDWregistry.HeaderFont;
         }
 
         /// <summary>

@@ -38,9 +38,9 @@ namespace IDW
             cbNormalFontsize.Items.Clear();
             foreach (int fontsize in fontsizes)
             {
-                cbHeaderFontsize.Items.Add(fontsize + " pg"); ;
-                cbNormalFontsize.Items.Add(fontsize + " pg"); ;
-                cbGraphicFontsize.Items.Add(fontsize + " pg"); ;
+                cbHeaderFontsize.Items.Add(fontsize + " pg");
+                cbNormalFontsize.Items.Add(fontsize + " pg");
+                cbGraphicFontsize.Items.Add(fontsize + " pg");
             }
             int headerFont = IDWregistry.HeaderFont;
             int normalFont = IDWregistry.NormalFont;
@@ -65,8 +65,8 @@ namespace IDW
 
             foreach (int markersize in markersizes)
             {
-                cbMarkersize.Items.Add(markersize + " point"); ;
-                cbGridmarkersize.Items.Add(markersize + " point"); ;
+                cbMarkersize.Items.Add(markersize + " point");
+                cbGridmarkersize.Items.Add(markersize + " point");
             }
 
             for (int i = 0; i < markersizes.Length; i++)
@@ -84,7 +84,7 @@ namespace IDW
             listboxGridColors.Items.Clear();
             // All ten colors are listed, not just the active count, so colors beyond Maxgridcolors
             // are kept and saved.
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < colors.Length; i++)
             {
                 colors[i] = IDWregistry.getGridColors(i);
                 Canvas canvas = new Canvas();
@@ -117,8 +117,8 @@ namespace IDW
         {
             int headerFontsize = IDWregistry.HeaderFont;
             int normalFontsize = IDWregistry.NormalFont;
-            this.FontSize = (double)normalFontsize;
-            labelTitle.FontSize = (double)headerFontsize;
+            this.FontSize = normalFontsize;
+            labelTitle.FontSize = headerFontsize;
         }
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
@@ -192,7 +192,7 @@ namespace IDW
             }
             // This is the inverse of the load mapping: index 3 stores 5.
             IDWregistry.Maxgridcolors = cbMaxGridColors.SelectedIndex + 2;
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < colors.Length; i++)
             {
                 IDWregistry.setGridColors(i, colors[i]);
             }

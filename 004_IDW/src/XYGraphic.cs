@@ -165,7 +165,7 @@ namespace IDW
                 dist = 1;
                 // Integer power by repeated multiplication; p 0 gives every sample weight 1 and a
                 // plain mean.
-                for (int i = 0; i < (int)idwPotenz; i++)
+                for (int i = 0; i < idwPotenz; i++)
                 {
                     dist *= diff;
                 }
@@ -182,8 +182,7 @@ namespace IDW
                 
             }
 
-            double calc = sumq / sumd;
-            return calc;
+            return sumq / sumd;
         }
 
 
