@@ -26,8 +26,6 @@ namespace Install_WebInstaller
       int width = Basis.ReadRegInt(regadr, title + "_Width1");
       int height = Basis.ReadRegInt(regadr, title + "_Height1");
 
-      int screenWidth = (int)SystemParameters.PrimaryScreenWidth;
-      int screenHeight = (int)SystemParameters.PrimaryScreenHeight;
       int screenLeft = (int)SystemParameters.VirtualScreenLeft;
       int virtualScreenWidth = (int)SystemParameters.VirtualScreenWidth;
       int virtualScreenHeight = (int)SystemParameters.VirtualScreenHeight;
@@ -50,11 +48,6 @@ namespace Install_WebInstaller
     {
       int width = Basis.ReadRegInt(regadr, title + "_Width1");
       int height = Basis.ReadRegInt(regadr, title + "_Height1");
-
-      int screenWidth = (int)SystemParameters.PrimaryScreenWidth;
-      int screenHeight = (int)SystemParameters.PrimaryScreenHeight;
-      int virtualScreenWidth = (int)SystemParameters.VirtualScreenWidth;
-      int virtualScreenHeight = (int)SystemParameters.VirtualScreenHeight;
 
       if (width > 50)
       {
@@ -147,7 +140,7 @@ namespace Install_WebInstaller
     {
       //since there is no "default" value in .NET Framework,
       //we have to add a value by ourselves
-      string keyValueInt = "";
+      string keyValueString = "";
       try
       {
         //check if "MyKeyName" exists
@@ -158,12 +151,12 @@ namespace Install_WebInstaller
           return "";
         }
         if (myKey.GetValue(KeyName) == null)
-          keyValueInt = "";
+          keyValueString = "";
         else
         {
-          keyValueInt = myKey.GetValue(KeyName).ToString();
+          keyValueString = myKey.GetValue(KeyName).ToString();
         }
-        return keyValueInt;
+        return keyValueString;
       }
       catch (Exception e)
       {
@@ -177,7 +170,7 @@ namespace Install_WebInstaller
     {
       //since there is no "default" value in .NET Framework,
       //we have to add a value by ourselves
-      long keyValueInt;
+      long keyValueLong;
 
       try
       {
@@ -189,14 +182,14 @@ namespace Install_WebInstaller
           return 0;
         }
         if (myKey.GetValue(KeyName) == null)
-          keyValueInt = 0;
+          keyValueLong = 0;
         else
         {
           string skey = myKey.GetValue(KeyName).ToString();
-          keyValueInt = (long)Convert.ToUInt64(skey);
+          keyValueLong = (long)Convert.ToUInt64(skey);
         }
 
-        return keyValueInt;
+        return keyValueLong;
       }
       catch (Exception e)
       {
@@ -244,7 +237,7 @@ namespace Install_WebInstaller
       //since there is no "default" value in .NET Framework,
       //we have to add a value by ourselves
       string skey;
-      ulong keyValueInt = (ulong)0;
+      ulong keyValueULong = 0;
 
       try
       {
@@ -253,23 +246,23 @@ namespace Install_WebInstaller
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           //error
-          return (ulong)0;
+          return 0;
         }
         if (myKey.GetValue(KeyName) == null)
-          keyValueInt = (ulong)0;
+          keyValueULong = 0;
         else
         {
           skey = myKey.GetValue(KeyName).ToString();
-          keyValueInt = Convert.ToUInt64(skey);
+          keyValueULong = Convert.ToUInt64(skey);
         }
 
-        return keyValueInt;
+        return keyValueULong;
       }
       catch (Exception e)
       {
         Basis.ErrorMsg(e.ToString(), "Reading registry double" + KeyName.ToUpper());
         //error
-        return (ulong)0;
+        return 0;
       }
     }
 
@@ -278,7 +271,7 @@ namespace Install_WebInstaller
       //since there is no "default" value in .NET Framework,
       //we have to add a value by ourselves
       string skey;
-      double keyValueInt = (double)0.0;
+      double keyValueDouble = 0.0;
 
       try
       {
@@ -287,23 +280,23 @@ namespace Install_WebInstaller
         if (myKey == null)  // Or Registry.LocalMachine.OpenSubKey
         {
           //error
-          return (double)0.0;
+          return 0.0;
         }
         if (myKey.GetValue(KeyName) == null)
-          keyValueInt = (double)0.0;
+          keyValueDouble = 0.0;
         else
         {
           skey = myKey.GetValue(KeyName).ToString();
-          keyValueInt = Convert.ToDouble(skey);
+          keyValueDouble = Convert.ToDouble(skey);
         }
 
-        return keyValueInt;
+        return keyValueDouble;
       }
       catch (Exception e)
       {
         Basis.ErrorMsg(e.ToString(), "Reading registry double" + KeyName.ToUpper());
         //error
-        return (double)0.0;
+        return 0.0;
       }
     }
 

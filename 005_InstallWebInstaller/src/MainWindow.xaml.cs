@@ -58,8 +58,6 @@ namespace Install_WebInstaller
     {
       Title = Basis.getProgPath();
 
-      string user = System.Environment.UserName;  // wegen custom user abfragen, wegen der Datenbank
-
       Basis.setWindowPositionFromRegistry(this, MyRegistry.C_REG_ADR + "\\position", "table" + dbtable);
       companystartProgramm = Basis.ReadRegString(MyRegistry.C_REG_ADR, "Programmdirectory");
       string zip7zpath = Basis.getProgPath() + "7z\\7z.exe";
@@ -104,8 +102,8 @@ namespace Install_WebInstaller
 
           webbytes = client.DownloadData(MyRegistry.url);
 
-          int hv = (int)webbytes[0];
-          int nv = (int)webbytes[1];
+          int hv = webbytes[0];
+          int nv = webbytes[1];
 
           hasUpdateModul1 = (webbytes[2] & WEB_BINARY_MODUL1) > 0;
           hasUpdateModul2 = (webbytes[2] & WEB_BINARY_MODUL2) > 0;
@@ -276,7 +274,7 @@ namespace Install_WebInstaller
             Process proc1 = new Process();
             proc1.StartInfo.Arguments = "";
             proc1.StartInfo.FileName = companystartProgramm;
-            proc1.Start(); ;
+            proc1.Start();
             proc1.Close();
           }
           canClose = true;
