@@ -52,12 +52,6 @@ namespace TabControl_CloseButton
             //タブコントロールにタブアイテムが存在するとき
             if (tabControl1.Items.Count > 0)
             {
-                // Assumes SelectedIndex is valid; with items present but none selected it is -1
-                // and this indexer throws. The static first tab is a plain TabItem with a Button
-                // as content, so the TextBox cast below would fail for it.
-                TabItem tabItem = (TabItem)tabControl1.Items[tabControl1.SelectedIndex];
-                TextBox textBox = (TextBox)tabItem.Content;
-
                 //現在選択しているタブアイテムを削除
                 tabControl1.Items.RemoveAt(tabControl1.SelectedIndex);
             }
