@@ -319,9 +319,6 @@ namespace Video_Syntaxhighlight.MyUserControl
         private void MnCopy_Click(object sender, RoutedEventArgs e)
         {
             this.Copy();
-            // The short pause gives the clipboard time to take the copied data before it is read
-            // or used again.
-            Thread.Sleep(50);
         }
 
 
